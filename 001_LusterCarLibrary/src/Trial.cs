@@ -8,13 +8,13 @@ namespace LusterCarLibrary
     public class Trial
     {
         //実行時にトライアルモードか判断
-        private LicenseInformation _license = new LicenseInformation();
+        private static LicenseInformation _license = new LicenseInformation();
         /// <summary>
-        /// Always reports trial mode, so check below always returns false.
+        /// Asks the store licence, so check below returns false while the app is a trial.
         /// </summary>
         private static bool IsTrial()
         {
-            return true;
+            return _license.IsTrial();
         }
         /// <summary>
         /// トライアルモードを確認します。
