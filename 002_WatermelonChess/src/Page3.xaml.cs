@@ -2,12 +2,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
-using WatermelonChess.Resources;
 using System.Windows.Controls.Primitives;
-using WatermelonChess.AIModule;
 using Microsoft.Phone.Tasks;
 using LusterCarLibrary;
-using LusterCarLibrary.Luster;
 using Microsoft.Phone.Net.NetworkInformation;
 using Microsoft.Phone.BackgroundAudio;
 

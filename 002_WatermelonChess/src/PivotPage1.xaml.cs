@@ -108,6 +108,11 @@ namespace WatermelonChess
         {
             Dispatcher.BeginInvoke(() =>
             {
+                open.url = e.ChannelUri.ToString();
+                myurl = open.url;
+                s1.Visibility = Visibility.Collapsed;
+                s2.Visibility = Visibility.Visible;
+                ApplicationBar.IsVisible = true;
             });
         }
 
@@ -498,6 +503,18 @@ namespace WatermelonChess
                 deleteName.Remove(box.Content.ToString());
             }
         }
+        /// <summary>
+        /// Removes the ticked friends and shows the list again.
+        /// </summary>
+        private void delete(object sender, EventArgs e)
+        {
+            deleteText();
+            deleteName.Clear();
+            list.ItemsSource = "";
+            get.get();
+            list.ItemsSource = get.list;
+        }
+
         private void copy(object sender, EventArgs e)
         {
             Clipboard.SetText(myurl);
@@ -523,10 +540,12 @@ namespace WatermelonChess
         /// </summary>
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
+            get.get();
+            list.ItemsSource = get.list;
             if (IsTrial())
             {
 
-                // Counts get.list, which is empty until get() has run on this page.
+                // Counts the friends loaded just above.
                 if (get.list.Count < 3)
                 {
                     test = false;
