@@ -1,6 +1,6 @@
 // Stand-in for the phone's push notification channel, Microsoft.Phone.Notification.HttpNotificationChannel:
 // the push notification service can't be had here. Channels live in this process; Open registers the
-// channel under its name and gives it a URI on this machine.
+// channel under its name and gives it a URI on this machine; only a test's own call may take the URI away.
 using System;
 using System.Collections.Generic;
 
@@ -16,7 +16,7 @@ namespace Microsoft.Phone.Notification
             this.channelName = channelName;
         }
 
-        public Uri ChannelUri { get; private set; }
+        public Uri ChannelUri { get; internal set; }
 
         public static HttpNotificationChannel Find(string channelName)
         {

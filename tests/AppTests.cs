@@ -55,5 +55,10 @@ public class AppTests
         second.open();
         Assert.Same(first.pushChannel, second.pushChannel);
         Assert.Equal(first.pushChannel.ChannelUri.ToString(), second.url);
+        // A channel that never finished opening is found with no URI: url stays empty.
+        first.pushChannel.ChannelUri = null;
+        openPush third = new openPush();
+        third.open();
+        Assert.Equal("", third.url);
     }
 }

@@ -152,7 +152,7 @@ namespace WatermelonChess
                 = System.Text.Encoding.UTF8.GetBytes(notificationMessageString);
             // Only the ContentType and the class header below are used by the push service for
             // routing.
-            request.Accept = notificationMessage.Length.ToString();
+            request.ContentLength = notificationMessage.Length;
             request.ContentType = "text/xml";
             // Class 3 asks the push service to deliver the raw notification without delay.
             request.Headers["X-NotificationClass"] = "3";
@@ -216,6 +216,7 @@ namespace WatermelonChess
                           = resp.Headers["X-SubscriptionStatus"];
                     string deviceConnectionStatus
                           = resp.Headers["X-DeviceConnectionStatus"];
+                    resp.Close();
                     // write() runs on this background thread and marshals its own UI updates.
                     write();
                 }         
@@ -267,9 +268,9 @@ namespace WatermelonChess
                 {
 
 
-                    // Uses the list loaded by get.get(), so a friend saved after the last load is
-                    // missing from the duplicate check.
-                    List<FriendEntry> list = get.list;
+                    // A copy of the list loaded by get.get(), so this thread leaves the ListBox's list
+                    // alone; a friend saved after the last load is missing from the duplicate check.
+                    List<FriendEntry> list = new List<FriendEntry>(get.list);
                     for (int i = 0; i < list.Count; i++)
                     {
                         // A match on either name or URL counts as a duplicate.
@@ -464,7 +465,10 @@ namespace WatermelonChess
                 {
                     using (IsolatedStorageFile isfile = IsolatedStorageFile.GetUserStoreForApplication())
                     {
-                        isfile.DeleteFile("MyFriend.xml");
+                        if (isfile.FileExists("MyFriend.xml"))
+                        {
+                            isfile.DeleteFile("MyFriend.xml");
+                        }
                        
                     }
                 }

@@ -27,9 +27,9 @@ namespace WatermelonChess
             }
             else
             {
-                // Only a found channel yields a URI at once; ChannelUri may be null if the channel
-                // never finished opening.
-                url = pushChannel.ChannelUri.ToString();
+                // Only a found channel yields a URI at once; one that never finished opening has
+                // none yet, and url is left empty.
+                url = pushChannel.ChannelUri == null ? "" : pushChannel.ChannelUri.ToString();
             }
         }
     }
