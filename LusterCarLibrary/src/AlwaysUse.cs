@@ -21,8 +21,7 @@ namespace LusterCarLibrary
         /// <returns>できたらtrue</returns>
         public static bool Network()
         {
-            bool ret = NetworkInterface.GetIsNetworkAvailable();
-            return ret;
+            return NetworkInterface.GetIsNetworkAvailable();
         }
 
         /// <summary>
@@ -33,10 +32,9 @@ namespace LusterCarLibrary
         public static string NavigetaToString(string name)
         {
             // Query must be assigned before this call, otherwise a null reference is thrown.
-            IDictionary<string, string> _query = Query;
             // The lookup result overwrites name; on a miss TryGetValue sets it to null, so an
             // unknown name returns null, not the name itself.
-            _query.TryGetValue(name, out name);
+            Query.TryGetValue(name, out name);
             return name;
         }
 

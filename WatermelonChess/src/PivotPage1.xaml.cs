@@ -240,7 +240,7 @@ namespace WatermelonChess
             if (!name.Text.Equals("") && !url.Text.Equals(""))
             {
                 sname = name.Text;
-                surl = url.Text.ToString();
+                surl = url.Text;
                 add.IsEnabled = true;
             }
             else
