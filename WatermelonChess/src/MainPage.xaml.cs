@@ -28,16 +28,16 @@ namespace WatermelonChess
             get.get();
             // OpenOrCreate yields an empty file on first run, which falls into the last branch and
             // is seeded with "true".
-            IsolatedStorageFileStream streament = iso.OpenFile("status.txt", System.IO.FileMode.OpenOrCreate);
+            IsolatedStorageFileStream stream = iso.OpenFile("status.txt", System.IO.FileMode.OpenOrCreate);
          
-            StreamReader streamreader = new StreamReader(streament);
-            string reader = streamreader.ReadToEnd();
+            StreamReader streamreader = new StreamReader(stream);
+            string status = streamreader.ReadToEnd();
             // "false" means the screen must not lock while playing; "true" lets it lock normally.
-            if (reader == "false")
+            if (status == "false")
             {
                 PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Disabled;
             }
-            else if (reader == "true")
+            else if (status == "true")
             {
                 PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Enabled;
 
@@ -46,13 +46,13 @@ namespace WatermelonChess
             {
                 // The reader already consumed the stream, so the write lands at its current end;
                 // for an empty file that is the start.
-                StreamWriter streamwriter = new StreamWriter(streament);
+                StreamWriter streamwriter = new StreamWriter(stream);
                 streamwriter.Write("true");
                 PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Enabled;
                 streamwriter.Close();
             }
             streamreader.Close();
-            streament.Close();
+            stream.Close();
         }
         private bool IsTrial()
         {

@@ -591,11 +591,11 @@ namespace WatermelonChess
             // Deleting first makes Create start from an empty file so the old value does not
             // remain.
             iso.DeleteFile("status.txt");
-            IsolatedStorageFileStream streament = iso.OpenFile("status.txt", System.IO.FileMode.Create);
-            StreamWriter streamwriter = new StreamWriter(streament);
+            IsolatedStorageFileStream stream = iso.OpenFile("status.txt", System.IO.FileMode.Create);
+            StreamWriter streamwriter = new StreamWriter(stream);
             streamwriter.Write("true");
             streamwriter.Close();
-            streament.Close();
+            stream.Close();
             toggleSwitch1.Content = "開";
             PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Enabled;
            
@@ -604,11 +604,11 @@ namespace WatermelonChess
         private void toggleSwitch1_Unchecked(object sender, RoutedEventArgs e)
         {
             iso.DeleteFile("status.txt");
-            IsolatedStorageFileStream streament = iso.OpenFile("status.txt", System.IO.FileMode.Create);
-            StreamWriter streamwriter = new StreamWriter(streament);
+            IsolatedStorageFileStream stream = iso.OpenFile("status.txt", System.IO.FileMode.Create);
+            StreamWriter streamwriter = new StreamWriter(stream);
             streamwriter.Write("false");
             streamwriter.Close();
-            streament.Close();
+            stream.Close();
             toggleSwitch1.Content = "關";
             PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Disabled;
           
